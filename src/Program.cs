@@ -8,12 +8,12 @@ namespace ConsoleApplication1
     {
         static IWebDriver driver = new ChromeDriver();
 
-        static string webApp  = "http://www.media-mind.de/keyword-density/keyword-dichte.html";
+        static string webApp  = Environment.GetEnvironmentVariable("WEBAPP") ?? "http://www.media-mind.de/keyword-density/keyword-dichte.html";
         static string atURL;
         static void Main(string[] args)
         {
             Console.WriteLine("Testdriver: melviVia Vers A");
-            driver.Manage().Timeouts().ImplicitlyWait(TimeSpan.FromSeconds(30));
+            driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromSeconds(30);
             driver.Navigate().GoToUrl(webApp);
                 try
                 {
