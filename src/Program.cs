@@ -37,7 +37,7 @@ namespace ConsoleApplication1
         }   //Main
 
         static int anz = 0;
-        static void CheckPage(int nr, string URL)
+        static void CheckPage(int retriesLeft, string URL)
         {
             atURL = "URL(" + ++anz + ")";
             Console.WriteLine(atURL + ": " + URL);
@@ -57,7 +57,7 @@ namespace ConsoleApplication1
             {
                 Console.WriteLine("for " + atURL +" = "+URL);
                 Console.WriteLine("error: " + e.Message + e.ToString() + e.GetType().ToString());
-                if (nr == 1)
+                if (retriesLeft == 1)
                 {
                     driver.Quit();
                     driver = new ChromeDriver();
